@@ -11,6 +11,7 @@ public partial class PlatformService : IPlatformService
 
     private bool isActive;
     private Vector2 _pitch;
+    private Vector3 _acceleration;
 
     public PlatformService()
     {

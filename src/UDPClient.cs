@@ -6,7 +6,7 @@ using System.Net.Sockets;
 public class UDPClient {
 
     UdpClient client;
-    public event Action<string> OnMessageReceived;
+    public event Action<string, string> OnMessageReceived;
     int listenerPort;
 
     public void StartListener(int port)
@@ -28,12 +28,20 @@ public class UDPClient {
         }
         
         IPEndPoint ip = new IPEndPoint(IPAddress.Any, listenerPort);
-        byte[] bytes = client.EndReceive(ar, ref ip);
+        byte[] bytes;
+        try
+        {
+            bytes = client.EndReceive(ar, ref ip);
+        }
+        catch (Exception)
+        {
+            return;
+        }
 
         string message = Encoding.ASCII.GetString(bytes, 0, bytes.Length);
 
         if(OnMessageReceived != null)
-            OnMessageReceived(message);
+            OnMessageReceived(message, ip.Address.ToString());
 
         client.BeginReceive(Receive, null);
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Zenject;
 using UnityEngine.UI;
-using UnityEngine.Video;
 using System;
 using TellaDor.Services;
 

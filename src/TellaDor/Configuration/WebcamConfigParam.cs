@@ -1,0 +1,10 @@
+using System.Xml.Serialization;
+
+namespace TellaDor.Configuration
+{
+    public class WebcamConfigParam : ConfigParam
+    {
+        [XmlAttribute]
+        public string DeviceName;
+    }
+}

@@ -1,0 +1,8 @@
+namespace TellaDor.HUD
+{
+    public interface IHScreen
+    {
+        void Show(object screenData);
+        void Hide();
+    }
+}

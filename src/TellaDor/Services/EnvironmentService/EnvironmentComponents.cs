@@ -1,0 +1,7 @@
+namespace TellaDor.Services.EnvironmentService
+{
+    public class EnvironmentComponents : IEnvironmentComponents
+    {
+        public DustCloudEnvironment DustCloudEnvironment { get; } = new DustCloudEnvironment();
+    }
+}

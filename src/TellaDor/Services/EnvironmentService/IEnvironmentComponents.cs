@@ -1,0 +1,7 @@
+namespace TellaDor.Services.EnvironmentService
+{
+    public interface IEnvironmentComponents
+    {
+        DustCloudEnvironment DustCloudEnvironment { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace TellaDor.Services.EnvironmentService
+{
+    public interface IEnvironmentEvent
+    {
+    }
+}

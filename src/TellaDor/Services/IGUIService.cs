@@ -1,0 +1,10 @@
+using TellaDor.HUD;
+
+namespace TellaDor.Services
+{
+    public interface IGUIService
+    {
+        void AddScreen(IHScreen screen);
+        void HideAllScreens();
+    }
+}

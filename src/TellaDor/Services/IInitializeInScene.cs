@@ -1,0 +1,7 @@
+namespace TellaDor.Services
+{
+    public interface IInitializeInScene
+    {
+        void InitializeInScene();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace TellaDor.Services
+{
+    public class MotorVehicle
+    {
+        public GameObject GraphicVehicle;
+    }
+}

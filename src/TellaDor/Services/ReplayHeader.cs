@@ -1,0 +1,9 @@
+namespace TellaDor.Services
+{
+    public class ReplayHeader
+    {
+        public string Date = "-";
+        public string Hour = "-";
+        public string StudentName = "-";
+    }
+}

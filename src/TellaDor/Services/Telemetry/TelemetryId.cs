@@ -1,0 +1,13 @@
+namespace TellaDor.Services.Telemetry
+{
+    public enum TelemetryId
+    {
+        SteerPosition,
+        Velocity,
+        RPM,
+        AverageVelocity,
+        EngineRunning,
+        InitialAnimation,
+        KeyState
+    }
+}

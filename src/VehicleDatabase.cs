@@ -1,0 +1,6 @@
+public class VehicleDatabase
+{
+    public static class MenuKey
+    {
+    }
+}
