@@ -28,22 +28,23 @@ public class UDPClient {
         }
         
         IPEndPoint ip = new IPEndPoint(IPAddress.Any, listenerPort);
-        byte[] bytes;
         try
         {
-            bytes = client.EndReceive(ar, ref ip);
+            byte[] bytes = client.EndReceive(ar, ref ip);
+
+            string message = Encoding.ASCII.GetString(bytes, 0, bytes.Length);
+
+            if(OnMessageReceived != null)
+                OnMessageReceived(message, ip.Address.ToString());
+
+            client.BeginReceive(Receive, null);
         }
-        catch (Exception)
+        catch (SocketException)
         {
-            return;
         }
-
-        string message = Encoding.ASCII.GetString(bytes, 0, bytes.Length);
-
-        if(OnMessageReceived != null)
-            OnMessageReceived(message, ip.Address.ToString());
-
-        client.BeginReceive(Receive, null);
+        catch (ObjectDisposedException)
+        {
+        }
     }
 
     public void SendMessage(string message, string ip, int port)
