@@ -9,6 +9,7 @@ using TellaDor.HUD;
 using TellaDor.Services;
 using TellaDor.SimulatorModes;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 using VehicleDynamics;
 using Zenject;
@@ -139,7 +140,7 @@ public class Program : IDisposable
         }
         if (_mode == Mode.Simulation)
         {
-            Console.WriteLine("Platform: active " + SMK3DOFHandler.Active + ", motion " + string.Join(" ", SMK3DOFHandler.Motion) + ", rumble " + SMK3DOFHandler.RumbleType + "/" + SMK3DOFHandler.RumbleIntensity);
+            Console.WriteLine("Connections " + NetworkServer.connections.Count + ". Platform: active " + SMK3DOFHandler.Active + ", motion " + string.Join(" ", SMK3DOFHandler.Motion) + ", rumble " + SMK3DOFHandler.RumbleType + "/" + SMK3DOFHandler.RumbleIntensity);
             Console.WriteLine("Babel: active " + SMKBabel.Active + ", lock " + SMKBabel.Locked + ", wheel " + string.Join(" ", SMKBabel.Wheel) + ", road " + string.Join(" ", SMKBabel.Road) + ", signals " + string.Join(" ", BabelInput.Signals));
         }
         if (Screen)
