@@ -42,18 +42,19 @@ public class PanelTests : ProgramTest
         Program panel = Start(Instructor);
         ITelemetryService telemetry = Resolve<ITelemetryService>(panel);
         HDES_PI_VelocityRPM texts = Panel<HDES_PI_VelocityRPM>(panel);
+        string[] Texts() => new[] { texts.CurrentSpeedText, texts.RPMValueText, texts.MaxSpeedText, texts.AVGSpeedText }.Select(text => text.text).ToArray();
         telemetry.SetValue(TelemetryId.EngineRunning, true);
         telemetry.SetValue(TelemetryId.Velocity, -12.4f);
         telemetry.SetValue(TelemetryId.RPM, 2500.4f);
         Frames(1);
-        Assert.Equal(new[] { "12", "2500", "---", "---" }, new[] { texts.CurrentSpeedText, texts.RPMValueText, texts.MaxSpeedText, texts.AVGSpeedText }.Select(text => text.text));
+        Assert.Equal(new[] { "12", "2500", "---", "---" }, Texts());
 
         telemetry.SetValue(TelemetryId.Velocity, 80.0f);
         telemetry.SetValue(TelemetryId.AverageVelocity, 30.0f);
         telemetry.SetValue(TelemetryId.EngineRunning, false);
         telemetry.SetValue(TelemetryId.KeyState, 1);
         Frames(1);
-        Assert.Equal(new[] { "", "", "80", "30" }, new[] { texts.CurrentSpeedText, texts.RPMValueText, texts.MaxSpeedText, texts.AVGSpeedText }.Select(text => text.text));
+        Assert.Equal(new[] { "", "", "80", "30" }, Texts());
     }
 
     [Fact]

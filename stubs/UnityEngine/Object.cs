@@ -49,13 +49,13 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        private static readonly Dictionary<string, MethodInfo> Methods = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
         internal bool awoken;
         internal bool started;
 
         internal void Call(string method)
         {
-            string key = GetType().FullName + "." + method;
+            (Type, string) key = (GetType(), method);
             MethodInfo found;
             if (!Methods.TryGetValue(key, out found))
             {
