@@ -165,7 +165,7 @@ public class OutputService : MonoBehaviour, IOutputService
     public void RumbleOnStallSituation()
     {
         platform.PlayRumble(RumbleType.StallEffect, 1.0f);
-        PlayRumble(RumbleType.StallEffect, 0.0f);
+        PlayRumble(RumbleType.StallEffect, 1.0f);
     }
 
     public void RumbleOnIgnitionSituation(float intensity)

@@ -40,9 +40,9 @@ public class OutputTo3DofConverter
     public static Vector3 ToVehicleAcceleration(Vector3 dofAcceleration)
     {
         return new Vector3(
-            -1.0f * MathUtils.Scale(dofAcceleration.y, 0.0f, 1.0f, -1.0f, 1.0f),
+            MathUtils.Scale(dofAcceleration.y, 0.0f, 1.0f, -1.0f, 1.0f),
             MathUtils.Scale(dofAcceleration.z, 0.0f, 1.0f, -1.0f, 1.0f),
-            MathUtils.Scale(dofAcceleration.x, 0.0f, 1.0f, -1.0f, 1.0f)
+            -1.0f * MathUtils.Scale(dofAcceleration.x, 0.0f, 1.0f, -1.0f, 1.0f)
         );
     }
 

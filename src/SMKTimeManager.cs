@@ -20,6 +20,7 @@ public class SMKTimeManager : MonoBehaviour
     private NetworkMessageID networkMessageId;
 
     private Coroutine _requestTimeCoroutine;
+    private Coroutine _checkTimeOutCoroutine;
     private float _exerciseTime;
     private float _initialTime;
     private float _currentTime;
@@ -164,7 +165,7 @@ public class SMKTimeManager : MonoBehaviour
 
     public string GetFormattedCurrentTime()
     {
-        TimeSpan span = TimeSpan.FromSeconds(_exerciseStarted ? Time.unscaledTime - _initialTime : 0.0f);
+        TimeSpan span = TimeSpan.FromSeconds(_exerciseStarted ? (IsInfinite ? GetCurrentTime() : _exerciseTime - GetRemainingTime()) : 0.0f);
 
         return string.Format("{0:D2}:{1:D2}", span.Minutes, span.Seconds);
     }
@@ -183,15 +184,16 @@ public class SMKTimeManager : MonoBehaviour
         _initialTime = Time.unscaledTime;
         _currentTime = message.value;
 
-        if (IsInfinite) return;
+        if (IsInfinite || _checkTimeOutCoroutine != null) return;
 
-        StartCoroutine(CheckTimeOut());
+        _checkTimeOutCoroutine = StartCoroutine(CheckTimeOut());
     }
 
     public void FinalizeExercise()
     {
         StopAllCoroutines();
 
+        _checkTimeOutCoroutine = null;
         _exerciseTime = 0.0f;
         _exerciseStarted = false;
     }
@@ -207,6 +209,11 @@ public class SMKTimeManager : MonoBehaviour
         if (!_isPI && ObjectUtil.IsNotNull(_networkMessageService))
         {
             _networkMessageService.UnRegisterServerMessageHandler(NetMessageType.SESSIONTIME_REQUEST);
+        }
+
+        if (_isPI && ObjectUtil.IsNotNull(networkMessageId))
+        {
+            _networkMessageService.UnRegisterClientMessageHandler(networkMessageId);
         }
     }
 }

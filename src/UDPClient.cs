@@ -49,7 +49,7 @@ public class UDPClient {
 
     public void SendMessage(string message, string ip, int port)
     {
-        Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+        using Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
         byte[] data = Encoding.ASCII.GetBytes(message);
         IPEndPoint remoteep = new IPEndPoint(IPAddress.Parse(ip), port);
         socket.SendTo(data, remoteep);

@@ -81,6 +81,11 @@ public class PanelTests : ProgramTest
         weather.FogButton.isOn = false;
         Resolve<INetworkMessageService>(simulator).ServerSendMessageToAll(NetMessageType.NET_ERROR, new NetErrorNetMessage { Error = NetError.ENVIRONMENT });
         Until(() => weather.FogButton.isOn);
+        environment.SetModifier(TModifier.OIL, true);
+        environment.SetModifier(TModifier.OIL, false);
+        panel.Screen.Hide();
+        panel.Screen.Show(null);
+        Assert.True(weather.OilButton.interactable);
     }
 
     [Fact]

@@ -61,8 +61,13 @@ public class SessionTests : ProgramTest
     public void PanelFollowsTheSimulatorsTimeUntilTheExerciseCompletes()
     {
         StartBoth();
+        int completed = 0;
+        _panel.TimeManager.OnExerciseCompleted += () => completed++;
+        Frames(3, 0.1f);
         Until(() => Math.Abs(_panel.TimeManager.GetTime() - _simulator.TimeManager.GetTime()) < 0.5f);
         Until(() => _simulator.Completed && _panel.Completed, 5.0f);
+        Frames(5, 5.0f);
+        Assert.Equal(1, completed);
         Assert.True(_simulator.TimeManager.GetTime() < 0.0f);
     }
 

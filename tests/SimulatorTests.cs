@@ -35,10 +35,13 @@ public class SimulatorTests : ProgramTest
         output.SetPlatformRotation(new Vector3(1.0f, 0.0f, -1.0f));
         output.SetPlatformAcceleration(new Vector3(1.0f, 0.0f, -1.0f));
         Assert.Equal(new[] { 0.0f, 1.0f, 1.0f, 1.0f, 0.5f }, SMK3DOFHandler.Motion);
+        Assert.Equal(new Vector3(1.0f, 0.0f, -1.0f), Resolve<IPlatformService>(simulator).GetCurrentAcceleration());
 
         output.RumbleOnRoughTerrain(0.7f);
         Assert.Equal(RumbleType.RoughTerrain.Value, SMK3DOFHandler.RumbleType);
         Assert.Equal(0.7f, SMK3DOFHandler.RumbleIntensity);
+        output.RumbleOnStallSituation();
+        Assert.Equal(RumbleType.StallEffect.Value, SMK3DOFHandler.RumbleType);
 
         output.StartFeelingOutput();
         output.SetDefaultFeeling();

@@ -139,6 +139,7 @@ namespace UnityEngine
                 else if (behaviour.enabled && !behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.Call("OnDisable");
+                    behaviour.StopAllCoroutines();
                 }
             }
         }
@@ -183,6 +184,7 @@ namespace UnityEngine
 
         internal override void Destroy()
         {
+            SetActive(false);
             foreach (Transform child in transform.children.ToArray())
             {
                 child.gameObject.Destroy();

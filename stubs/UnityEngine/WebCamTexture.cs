@@ -1,7 +1,4 @@
 // Stand-in for Unity's webcam device access: no camera is present unless the host sets WebCamTexture.devices
-using System;
-using System.Linq;
-
 namespace UnityEngine
 {
     public struct WebCamDevice
@@ -15,10 +12,6 @@ namespace UnityEngine
 
         public WebCamTexture(string deviceName)
         {
-            if (!devices.Any(device => string.IsNullOrEmpty(deviceName) || device.name == deviceName))
-            {
-                throw new InvalidOperationException("No webcam device " + deviceName);
-            }
         }
 
         public bool isPlaying { get; private set; }

@@ -16,5 +16,7 @@ namespace TellaDor.HUD
             yield return new WaitForSeconds(time);
             toggle.interactable = true;
         }
+
+        private void OnDisable() => GetComponent<Toggle>().interactable = true;
     }
 }

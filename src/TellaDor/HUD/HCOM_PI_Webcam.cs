@@ -110,6 +110,7 @@ namespace TellaDor.HUD
             }
             try
             {
+                if (WebCamTexture.devices.Length == 0) throw new InvalidOperationException("No webcam device");
                 webcamTexture = new WebCamTexture(deviceName);
                 _descriptor.webcamImage.material.mainTexture = webcamTexture;
                 _descriptor.webcamImage.color = Color.black;

@@ -25,7 +25,7 @@ namespace TellaDor.Services
             NetworkServer.RegisterHandler(type, netMsg =>
             {
                 T message = netMsg.ReadMessage<T>();
-                foreach (NetworkConnection connection in NetworkServer.connections.Where(connection => connection != netMsg.conn))
+                foreach (NetworkConnection connection in NetworkServer.connections.Where(connection => connection != null && connection != netMsg.conn))
                 {
                     connection.Send(type, message);
                 }
