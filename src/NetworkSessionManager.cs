@@ -7,17 +7,17 @@ using TellaDor.Services.Network.Messages;
 public class NetworkSessionManager : IInitializeInScene, IFinalizeInScene {
 	private ISimulatorModes simModes;
 	private INetworkMessageService netMessageService;
-	private readonly SimClosingNetSessionSignal simClosingSingal;
-    private readonly PILeavingNetSessionSignal piLeavingSingal;
-    private readonly PIClosedNetSessionSignal piClosedClosedSingal;
+	private readonly SimClosingNetSessionSignal simClosingSignal;
+    private readonly PILeavingNetSessionSignal piLeavingSignal;
+    private readonly PIClosedNetSessionSignal piClosedSignal;
 
-    public NetworkSessionManager(SimClosingNetSessionSignal simClosingSingal,
-        PILeavingNetSessionSignal piLeavingSingal,
-        PIClosedNetSessionSignal piClosedClosedSingal)
+    public NetworkSessionManager(SimClosingNetSessionSignal simClosingSignal,
+        PILeavingNetSessionSignal piLeavingSignal,
+        PIClosedNetSessionSignal piClosedSignal)
     {
-        this.simClosingSingal = simClosingSingal;
-        this.piLeavingSingal = piLeavingSingal;
-        this.piClosedClosedSingal = piClosedClosedSingal;
+        this.simClosingSignal = simClosingSignal;
+        this.piLeavingSignal = piLeavingSignal;
+        this.piClosedSignal = piClosedSignal;
     }
     
 	[Inject]
@@ -67,12 +67,12 @@ public class NetworkSessionManager : IInitializeInScene, IFinalizeInScene {
     
 	private void OnPILeaving(BaseNetMessage message)
 	{
-        piLeavingSingal.Fire();
+        piLeavingSignal.Fire();
 	}
 
 	private void OnPIClosed(BaseNetMessage message)
 	{
-        piClosedClosedSingal.Fire();
+        piClosedSignal.Fire();
 	}
 	
 	
@@ -83,7 +83,7 @@ public class NetworkSessionManager : IInitializeInScene, IFinalizeInScene {
 	
 	private void OnSimClosing(BaseNetMessage message)
 	{
-        simClosingSingal.Fire();
+        simClosingSignal.Fire();
 	}
 
 }
