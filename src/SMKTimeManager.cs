@@ -29,10 +29,10 @@ public class SMKTimeManager : MonoBehaviour
     private bool _isPI;
 
     [Inject]
-    void Init(IContextService contextService, INetworkMessageService netService, IConfiguration configuration, INetworkService networkService)
+    void Init(IContextService contextService, INetworkMessageService networkMessageService, IConfiguration configuration, INetworkService networkService)
     {
         _contextService = contextService;
-        _networkMessageService = netService;
+        _networkMessageService = networkMessageService;
         _configuration = configuration;
         _networkService = networkService;
 

@@ -88,9 +88,9 @@ namespace TellaDor.HUD
             }
         }
 
-        private void RestoreCurrentState(NetError obj)
+        private void RestoreCurrentState(NetError netError)
         {
-            if (obj.Equals(NetError.ENVIRONMENT))
+            if (netError.Equals(NetError.ENVIRONMENT))
             {
                 SetModifiers(environmentService.EnvironmentConfig.CurrentModifierEvents);
             }

@@ -53,9 +53,9 @@ namespace TellaDor.HUD
             }
         }
 
-        private void OnWindConfiguration(TIntensity value, TDirection value1)
+        private void OnWindConfiguration(TIntensity intensity, TDirection direction)
         {
-            SetCurrentWindIntensity(value);
+            SetCurrentWindIntensity(intensity);
         }
 
         private void SetCurrentWindDirection(WindDirection direction)
